@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Health_powerup : MonoBehaviour
+{
+		private Transform target;
+		private PlayerController health;
+		public int RestoreAmount;
+
+	// Use this for initialization
+	void Start ()
+		{
+				//Atrast target servera startā
+				target = GameObject.Find ("Player").transform;
+		}
+	
+	// Update is called once per frame
+	void Update ()
+		{
+				// The player's PlayerController is looked up every frame for the collision
+				// handler.
+				health = target.GetComponent<PlayerController> ();
+		}
+
+		void OnCollisionEnter2D (Collision2D other)
+		{
+				if (other.gameObject.tag == "Player") {
+						Destroy (gameObject);
+						// CurHP can briefly exceed MaxHP here. PlayerController.Update clamps it
+						// back on its next frame.
+						health.HealthManager.CurHP += RestoreAmount;
+				}
+		
+		}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Key : MonoBehaviour
+{
+		private Transform target;
+		private PlayerController health;
+		public int Amount = 1;
+
+	// Use this for initialization
+	void Start ()
+		{
+				//Atrast target servera startā
+				target = GameObject.Find ("Player").transform;
+		}
+	
+	// Update is called once per frame
+	void Update ()
+		{
+				// The player's PlayerController is looked up every frame for the collision
+				// handler.
+				health = target.GetComponent<PlayerController> ();
+		}
+
+		void OnCollisionEnter2D (Collision2D other)
+		{
+				if (other.gameObject.tag == "Player") {
+						Destroy (gameObject);
+						// keys is a float, so Amount is widened on adding.
+						health.ItemManager.keys += Amount;
+				}
+		
+		}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class door : MonoBehaviour 
+{
+    
+	// Use this for initialization
+	void Start() 
+	{
+	
+	}
+
+	
+    // Update is called once per frame
+    void Update() 
+	{
+	
+	}
+	
+	
+	void OnCollisionEnter2D (Collision2D other)
+	{
+	
+	if (other.gameObject.tag == "Player")
+	{
+	 // Each touch by a player holding at least one key spends exactly one key and hides the door;
+	 // with no keys nothing happens.
+	 PlayerController check = other.gameObject.GetComponent<PlayerController>();
+	 if (check.ItemManager.keys>0)
+	 {
+	 check.ItemManager.keys--;
+	 gameObject.active = false;
+	 }
+	}
+	}
+
+}
