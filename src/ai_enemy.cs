@@ -28,7 +28,7 @@ public class ai_enemy : MonoBehaviour
 
     [HideInInspector]
     public bool waypoint_enabled = true;
-    public WayPoints WayPointManager;
+    public WayPoint WayPointManager;
     public bool enable_waypont = true;
 	// Use this for initialization
 	void Start () 
