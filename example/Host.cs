@@ -32,8 +32,9 @@ public static class Host
 		Input.SetKey (key, false);
 	}
 
-	// Touches the named object where the screen shows it: Began, Stationary while held, Ended.
-	public static void Touch (string name, int frames = 1)
+	// Touches the named object where the screen shows it: Began, Stationary while held, Ended. A
+	// tap lasts five frames.
+	public static void Touch (string name, int frames = 5)
 	{
 		Vector2 at = ScreenPoint (name);
 		for (int i = 0; i <= frames && !Application.hasQuit; i++) {
@@ -86,7 +87,7 @@ public static class Host
 		string rest = string.Join (" ", words.Skip (1).Take (words.Length - (counted ? 2 : 1)));
 		try {
 			switch (words[0].ToLowerInvariant ()) {
-			case "touch": Touch (rest, frames); break;
+			case "touch": Touch (rest, counted ? frames : 5); break;
 			case "wait": Wait (counted ? frames : 0); break;
 			case "look": Console.WriteLine (Look ()); break;
 			case "load":

@@ -104,7 +104,7 @@ public static class Scenes
 	{
 		GameObject go = new GameObject (name);
 		if (parent != null) go.transform.parent = parent;
-		go.transform.localPosition = new Vector3 (x, y, parent == null ? 0 : 10);
+		go.transform.localPosition = new Vector3 (x, y, parent == null || parent.GetComponent<Camera> () == null ? 0 : 10);
 		if (sprite != null) go.AddComponent<SpriteRenderer> ().sprite = Art (sprite);
 		return go;
 	}
