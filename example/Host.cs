@@ -81,14 +81,13 @@ public static class Host
 	public static string Execute (string line)
 	{
 		string[] words = line.Trim ().Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-		int count;
-		bool counted = words.Length > 1 && int.TryParse (words[words.Length - 1], out count) && count > 0;
-		int frames = counted ? int.Parse (words[words.Length - 1]) : 1;
+		int frames = 0;
+		bool counted = words.Length > 1 && int.TryParse (words[words.Length - 1], out frames) && frames > 0;
 		string rest = string.Join (" ", words.Skip (1).Take (words.Length - (counted ? 2 : 1)));
 		try {
 			switch (words[0].ToLowerInvariant ()) {
 			case "touch": Touch (rest, counted ? frames : 5); break;
-			case "wait": Wait (counted ? frames : 0); break;
+			case "wait": Wait (frames); break;
 			case "look": Console.WriteLine (Look ()); break;
 			case "load":
 				if (!Engine.HasScene (rest)) return "error: no scene named '" + rest + "'";
@@ -103,7 +102,7 @@ public static class Host
 			default:
 				KeyCode key;
 				if (!keys.TryGetValue (words[0], out key) || rest.Length > 0) return "error: unknown command '" + line.Trim () + "'";
-				Hold (key, frames);
+				Hold (key, counted ? frames : 1);
 				break;
 			}
 		} catch (ArgumentException e) {
@@ -139,8 +138,10 @@ public static class Host
 			if (sr != null) line += " sprite " + (sr.sprite == null ? "none" : sr.sprite.name) + (sr.enabled ? "" : " (hidden)") + (sr.color.a < 1 ? " alpha " + sr.color.a : "");
 			GUITexture gui = o.GetComponent<GUITexture> ();
 			if (gui != null && gui.texture != null) line += " texture " + gui.texture.name;
-			if (o.GetComponent<AudioSource> () != null) line += o.GetComponent<AudioSource> ().isPlaying ? " sound playing" : " sound off";
-			if (o.GetComponent<TextMesh> () != null) line += " text \"" + o.GetComponent<TextMesh> ().text + "\"";
+			AudioSource sound = o.GetComponent<AudioSource> ();
+			if (sound != null) line += sound.isPlaying ? " sound playing" : " sound off";
+			TextMesh text = o.GetComponent<TextMesh> ();
+			if (text != null) line += " text \"" + text.text + "\"";
 			return line;
 		}));
 	}

@@ -208,8 +208,10 @@ public static class Scenes
 		wc.source = Muzzle (player);
 		string[] names = { "up_btn", "down_btn", "left_btn", "right_btn" };
 		float[] xy = { -5, -2.5f, -5, -4.5f, -6, -3.5f, -4, -3.5f };
-		for (int i = 0; i < 4; i++)
-			Button (names[i], xy[2 * i], xy[2 * i + 1], cam).AddComponent<btn> ().Set (b => { b.usedirectionbtn = true; b.directionVal = System.Array.IndexOf (names, b.gameObject.name) + 1; });
+		for (int i = 0; i < 4; i++) {
+			int direction = i + 1;
+			Button (names[i], xy[2 * i], xy[2 * i + 1], cam).AddComponent<btn> ().Set (b => { b.usedirectionbtn = true; b.directionVal = direction; });
+		}
 		Button ("A_btn", 5, -4, cam).AddComponent<btn> ().usefirebtn = true;
 		Button ("B_btn", 6, -3, cam).AddComponent<btn> ().usebombbtn = true;
 		return pc;

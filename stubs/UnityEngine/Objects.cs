@@ -26,13 +26,13 @@ namespace UnityEngine
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			GameObject copy = Engine.Clone (source, null);
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Engine.Awake (copy);
-			return original is GameObject ? copy : (Object)copy.components[source.components.IndexOf ((Component)original)];
+			return copy;
 		}
 
 		public static void DontDestroyOnLoad (Object target)
@@ -43,8 +43,7 @@ namespace UnityEngine
 
 		public static Object[] FindObjectsOfType (Type type)
 		{
-			return Engine.objects.Where (o => !o.dead && o.activeInHierarchy)
-				.SelectMany (o => o.components).Where (c => type.IsInstanceOfType (c) && !c.dead).ToArray ();
+			return Engine.Active.SelectMany (o => o.components).Where (c => type.IsInstanceOfType (c) && !c.dead).ToArray ();
 		}
 	}
 
@@ -94,12 +93,12 @@ namespace UnityEngine
 
 		public static GameObject Find (string name)
 		{
-			return Engine.objects.FirstOrDefault (o => o.name == name && !o.dead && o.activeInHierarchy);
+			return Engine.Active.FirstOrDefault (o => o.name == name);
 		}
 
 		public static GameObject FindGameObjectWithTag (string tag)
 		{
-			return Engine.objects.FirstOrDefault (o => o.tag == tag && !o.dead && o.activeInHierarchy);
+			return Engine.Active.FirstOrDefault (o => o.tag == tag);
 		}
 	}
 
