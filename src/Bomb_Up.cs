@@ -15,7 +15,8 @@ public class Bomb_Up : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Re-reads PlayerController every frame from the "Player" object found in Start.
-		health = target.GetComponent<PlayerController>();
+		if(target != null)
+			health = target.GetComponent<PlayerController>();
 	}
 	void OnCollisionEnter2D(Collision2D other) {
 		if(other.gameObject.tag == "Player") {

@@ -111,10 +111,11 @@ public class EnemyAI : MonoBehaviour {
 					}
 				}
 			}
-			//ja target == null waypointEnabled = true un atjaunojās waypointi
-			if(target == null){
-				waypointEnabled = true;
-			}
+		}
+		//ja target == null waypointEnabled = true un atjaunojās waypointi
+		else{
+			waypointEnabled = true;
+			handleWalkWaypoints();
 		}
 	}
 	

@@ -15,7 +15,8 @@ public class Gold_coin : MonoBehaviour {
 	void Update () {
 		// The PlayerController is looked up every frame, and the collision handler uses the latest
 		// result.
-		pc = target.GetComponent<PlayerController>();
+		if(target != null)
+			pc = target.GetComponent<PlayerController>();
 	}
 	//Ievelk coleiderus player un piešķirās naudu. 
 	void OnCollisionEnter2D(Collision2D other)

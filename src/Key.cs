@@ -18,7 +18,8 @@ public class Key : MonoBehaviour
 		{
 				// The player's PlayerController is looked up every frame for the collision
 				// handler.
-				health = target.GetComponent<PlayerController> ();
+				if (target != null)
+					health = target.GetComponent<PlayerController> ();
 		}
 
 		void OnCollisionEnter2D (Collision2D other)

@@ -50,12 +50,12 @@ public class TouchInput : MonoBehaviour
 						recipient.SendMessage("OnTouchExit", hit.point, SendMessageOptions.DontRequireReceiver);
 					}
 				}
-				foreach(GameObject g in touchesOld)
+			}
+			foreach(GameObject g in touchesOld)
                 {
                         if(!touchList.Contains(g)) 
                                 g.SendMessage("OnTouchExit", hit.point, SendMessageOptions.DontRequireReceiver);
                 }
-			}
 			
 		}
 	}          

@@ -42,7 +42,7 @@ public class ai_enemy : MonoBehaviour
 	void FixedUpdate()
 	{
 
-        if (waypoint_enabled == false)
+        if (waypoint_enabled == false && target != null)
         {
             float distance = Vector3.Distance(target.position, transform.position);
             // Stops the chase at distance2follow so the enemy holds its range instead of moving
@@ -67,7 +67,8 @@ public class ai_enemy : MonoBehaviour
         {
 
             // raycasting: wall detection
-            player = GameObject.FindGameObjectWithTag("Player").transform.position;
+            if (target != null)
+                player = GameObject.FindGameObjectWithTag("Player").transform.position;
             float rold = player.x - transform.position.x;
             float rising = player.y - transform.position.y;
             // This direction is not normalized, and the cast stops at raycastmeters. With

@@ -36,7 +36,8 @@ public class turret : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		player=GameObject.FindGameObjectWithTag("Player").transform.position;
+		if (target)
+			player=GameObject.FindGameObjectWithTag("Player").transform.position;
 		
 		PlayerDiriction=new Vector2(player.x-transform.position.x,player.y-transform.position.y);
 		

@@ -33,6 +33,20 @@ public class LevelTests
 		Assert.Equal (-1f, player.up.x, 3);
 		Host.Wait (10);
 		Assert.Equal (-0.6f, player.position.x, 2);
+		// Two fingers held on two buttons: neither is told the touch left it.
+		ExitCounter fire = Host.Find ("A_btn").AddComponent<ExitCounter> ();
+		Vector2 left = Host.ScreenPoint ("left_btn"), a = Host.ScreenPoint ("A_btn");
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Stationary }) {
+			Input.touches = new[] { new Touch { position = left, phase = phase }, new Touch { position = a, phase = phase } };
+			Host.Wait (1);
+		}
+		Assert.Equal (0, fire.exits);
+	}
+
+	class ExitCounter : MonoBehaviour
+	{
+		public int exits;
+		void OnTouchExit () { exits++; }
 	}
 
 	[Fact]
@@ -187,6 +201,16 @@ public class LevelTests
 		Host.Wait (2);
 		Assert.True (ai.waypoint_enabled);
 		Assert.Null (ai.target);
+		// The player dies while chased: the enemy and the turrets carry on without errors.
+		Put ("Player", -9, -4.8f);
+		Host.Wait (5);
+		System.IO.TextWriter stderr = System.Console.Error;
+		System.IO.StringWriter log = new System.IO.StringWriter ();
+		System.Console.SetError (log);
+		Get<PlayerController> ("Player").HealthManager.CurHP = 0;
+		Host.Wait (5);
+		System.Console.SetError (stderr);
+		Assert.DoesNotContain ("Exception", log.ToString ());
 	}
 
 	[Fact]
@@ -376,6 +400,10 @@ public class LevelTests
 		health.modifyHealth (-100);
 		Assert.Equal (0, health.currentHealth);
 		Assert.Equal (new[] { "heart0", "heart0", "heart0" }, hearts.Select (h => h.texture.name));
+		// 12 per heart over 5 images: 11 left in the second heart shows the fullest image.
+		health.healthPerHeart = 12;
+		health.modifyHealth (23);
+		Assert.Equal (new[] { "heart4", "heart4", "heart0" }, hearts.Select (h => h.texture.name));
 	}
 
 	[Fact]
