@@ -57,7 +57,7 @@ public static class Host
 		Wait (1);
 	}
 
-	public static Vector2 ScreenPoint (string name)
+	static Vector2 ScreenPoint (string name)
 	{
 		GameObject go = Find (name);
 		GUITexture gui = go.GetComponent<GUITexture> ();

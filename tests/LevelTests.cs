@@ -33,20 +33,6 @@ public class LevelTests
 		Assert.Equal (-1f, player.up.x, 3);
 		Host.Wait (10);
 		Assert.Equal (-0.6f, player.position.x, 2);
-		// Two fingers held on two buttons: neither is told the touch left it.
-		ExitCounter fire = Host.Find ("A_btn").AddComponent<ExitCounter> ();
-		Vector2 left = Host.ScreenPoint ("left_btn"), a = Host.ScreenPoint ("A_btn");
-		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Stationary }) {
-			Input.touches = new[] { new Touch { position = left, phase = phase }, new Touch { position = a, phase = phase } };
-			Host.Wait (1);
-		}
-		Assert.Equal (0, fire.exits);
-	}
-
-	class ExitCounter : MonoBehaviour
-	{
-		public int exits;
-		void OnTouchExit () { exits++; }
 	}
 
 	[Fact]

@@ -138,5 +138,19 @@ public class MenuTests
 		Input.touches = new[] { new UnityEngine.Touch { position = Vector2.zero, phase = TouchPhase.Moved } };
 		Host.Wait (1);
 		Assert.Equal (0, weapon.fireWhat);
+		// Two fingers held on two buttons: neither is told the touch left it.
+		ExitCounter fire = Host.Find ("A_btn").AddComponent<ExitCounter> ();
+		Vector2 left = Camera.main.WorldToScreenPoint (Host.Find ("left_btn").transform.position);
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Stationary, TouchPhase.Stationary }) {
+			Input.touches = new[] { new UnityEngine.Touch { position = left, phase = phase }, new UnityEngine.Touch { position = on, phase = phase } };
+			Host.Wait (1);
+		}
+		Assert.Equal (0, fire.exits);
+	}
+
+	class ExitCounter : MonoBehaviour
+	{
+		public int exits;
+		void OnTouchExit () { exits++; }
 	}
 }
