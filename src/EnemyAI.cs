@@ -48,7 +48,7 @@ public class EnemyAI : MonoBehaviour {
 	/// </summary>
 	private int Wall;
 	private Vector3 player;
-	private Vector2 PlayerDiriction;
+	private Vector2 PlayerDirection;
 	//WayPoit private
 	private bool waypointEnabled = true;
 	//Sistēmas
@@ -96,7 +96,7 @@ public class EnemyAI : MonoBehaviour {
 				//Enemy pasākas no target lai nāk tuvak un sakas šaust un pieķeram pie target
 				// waypointEnabled = false un enemy nesakas šaust
 				//Savukart distance2follow izvēlas attālumā cik tuvu ienaidniecī nāks pie speletāja
-				if(!WeaponManager.fired && target != null && !Physics2D.Raycast(transform.position, PlayerDiriction, 10, Wall)){					
+				if(!WeaponManager.fired && target != null && !Physics2D.Raycast(transform.position, PlayerDirection, 10, Wall)){					
 					// Outside distance2follow the enemy moves straight at the player. Inside it,
 					// the enemy stops but keeps facing and firing.
 					if(distance > distance2follow)
@@ -150,13 +150,13 @@ public class EnemyAI : MonoBehaviour {
 		// child.
 		Transform target = WayPointManager._waypoints.GetChild(WayPointManager._targetWaypoint);
 		Vector3 moveDir = target.position - transform.position;
-		Vector3 NormalizedmoveDir = Vector3.Normalize(moveDir);
-		float Targetdistance = moveDir.magnitude;
+		Vector3 normalizedMoveDir = Vector3.Normalize(moveDir);
+		float targetDistance = moveDir.magnitude;
 		float angle = Mathf.Atan2(moveDir.y,moveDir.x) * Mathf.Rad2Deg - 90f;
 		transform.rotation = Quaternion.Euler(0,0,angle);
 		
 		// A waypoint within 0.1 units counts as reached. No new velocity is set in that step.
-		if(Targetdistance < .1)
+		if(targetDistance < .1)
 		{
 			if(WayPointManager._targetWaypoint + 1 < WayPointManager._waypoints.childCount)
 				WayPointManager._targetWaypoint++;
@@ -165,7 +165,7 @@ public class EnemyAI : MonoBehaviour {
 		}
 		else
 		{
-			rigidbody2D.velocity = new Vector2(NormalizedmoveDir.x,NormalizedmoveDir.y).normalized * speed;
+			rigidbody2D.velocity = new Vector2(normalizedMoveDir.x,normalizedMoveDir.y).normalized * speed;
 			anim.SetBool("Moving", true);
 		}
 	}
@@ -174,7 +174,7 @@ public class EnemyAI : MonoBehaviour {
 	void OnTriggerStay2D(Collider2D other){
 		// Engagement starts only when no layer-8 collider lies within 2 units along the direction
 		// to the player.
-		if(!Physics2D.Raycast(transform.position, PlayerDiriction, 2, Wall)){
+		if(!Physics2D.Raycast(transform.position, PlayerDirection, 2, Wall)){
 			if(other.gameObject.tag == "Player"){
 				waypointEnabled = false;
 			}
@@ -193,7 +193,7 @@ public class EnemyAI : MonoBehaviour {
 	/// </summary>
 	void Update(){
 		//Nesteidzigs talak atjaunosa waypoint algoritmu
-		if(Physics2D.Raycast(transform.position, PlayerDiriction, 2, Wall)){
+		if(Physics2D.Raycast(transform.position, PlayerDirection, 2, Wall)){
 			waypointEnabled = true;
 		}
 		//Enemy coleider(enemy sprite) atrast target un save target varibalo position vektoros
@@ -216,10 +216,10 @@ public class EnemyAI : MonoBehaviour {
 		{
 			player = GameObject.FindGameObjectWithTag("Player").transform.position;
 			float distanceX = player.x - transform.position.x;
-			float distancey = player.y - transform.position.y;
+			float distanceY = player.y - transform.position.y;
 			// This vector is not normalized. Raycast uses only its direction, and the distance
 			// argument limits the cast.
-			PlayerDiriction = new Vector2(distanceX,distancey);
+			PlayerDirection = new Vector2(distanceX,distanceY);
 		}
 	}
 }

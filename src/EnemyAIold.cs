@@ -24,7 +24,7 @@ public class EnemyAIold : MonoBehaviour {
 	[HideInInspector]
 	public Vector3 player;
 	//Enemy ieraudzitie
-	private Vector2 PlayerDiriction;
+	private Vector2 PlayerDirection;
 	//WayPoit priv
 	private bool waypointEnabled = true;
 	// Use this for initialization
@@ -86,7 +86,7 @@ public class EnemyAIold : MonoBehaviour {
 	//Ja player ienāk enemy rādijus enemy dzēš waypointu algoritmsu un atjaunojā to tikai pēc target atjaunošanas//
 	void OnTriggerStay2D(Collider2D other){
 		// Engagement starts only when no layer-8 collider lies within 2 units toward the player.
-		if(!Physics2D.Raycast(transform.position, PlayerDiriction, 2, Wall)){
+		if(!Physics2D.Raycast(transform.position, PlayerDirection, 2, Wall)){
 			if(other.gameObject.tag == "Player"){
 				wpf.enabled = false;
 				waypointEnabled = false;
@@ -107,9 +107,9 @@ public class EnemyAIold : MonoBehaviour {
 		{
 			// Refreshed every frame so the raycasts use the player's current direction.
 			player = GameObject.FindGameObjectWithTag("Player").transform.position;
-			float distancex = player.x - transform.position.x;
-			float distancey = player.y - transform.position.y;
-			PlayerDiriction = new Vector2(distancex,distancey);
+			float distanceX = player.x - transform.position.x;
+			float distanceY = player.y - transform.position.y;
+			PlayerDirection = new Vector2(distanceX,distanceY);
 		}
 	}
 }

@@ -27,7 +27,7 @@ public class WayPointsFinder : MonoBehaviour
 		Transform target = _waypoints.GetChild(_targetWaypoint);
 		Vector3 moveDir = target.position - transform.position;
 
-		Vector3 NormalizedmoveDir = Vector3.Normalize(moveDir);
+		Vector3 normalizedMoveDir = Vector3.Normalize(moveDir);
 		float distance = moveDir.magnitude;
 		
 		// A waypoint within 0.1 units counts as reached, and the index wraps to 0 after the last
@@ -43,7 +43,7 @@ public class WayPointsFinder : MonoBehaviour
 		{
 			// Speed stays at movementSpeed whatever the distance, because the direction was
 			// normalized first.
-			rigidbody2D.velocity = new Vector2(NormalizedmoveDir.x, NormalizedmoveDir.y) * movementSpeed;
+			rigidbody2D.velocity = new Vector2(normalizedMoveDir.x, normalizedMoveDir.y) * movementSpeed;
 		}
 	}
 }

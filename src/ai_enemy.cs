@@ -22,7 +22,7 @@ public class ai_enemy : MonoBehaviour
 	public int raycastmeters = 1;
 	private int Wall;
 	private Vector3 player;
-	private Vector2 PlayerDiriction;
+	private Vector2 PlayerDirection;
 	private bool fire;
     public float distance2follow;
 
@@ -69,13 +69,13 @@ public class ai_enemy : MonoBehaviour
             // raycasting: wall detection
             if (target != null)
                 player = GameObject.FindGameObjectWithTag("Player").transform.position;
-            float rold = player.x - transform.position.x;
-            float rising = player.y - transform.position.y;
+            float distanceX = player.x - transform.position.x;
+            float distanceY = player.y - transform.position.y;
             // This direction is not normalized, and the cast stops at raycastmeters. With
             // raycastmeters = 1, a wall two units away does not block firing.
-            PlayerDiriction = new Vector2(rold, rising);
+            PlayerDirection = new Vector2(distanceX, distanceY);
             //wall
-            if (target != null && !Physics2D.Raycast(transform.position, PlayerDiriction, raycastmeters, Wall))
+            if (target != null && !Physics2D.Raycast(transform.position, PlayerDirection, raycastmeters, Wall))
             {
                 if (Time.time > -nextMoveTime)
                 {
@@ -87,7 +87,7 @@ public class ai_enemy : MonoBehaviour
             }
             // This is the exact opposite of the check above, so each frame either aims and fires
             // or faces along oldpos minus the current position.
-            if (target == null || Physics2D.Raycast(transform.position, PlayerDiriction, raycastmeters, Wall))
+            if (target == null || Physics2D.Raycast(transform.position, PlayerDirection, raycastmeters, Wall))
             {
                 fire = false;
                 Vector3 delta = oldpos - transform.position;
@@ -152,15 +152,15 @@ public class ai_enemy : MonoBehaviour
         if (enable_waypont == true)
         {
             // GetChild needs WaypointParent to have at least one child.
-            Transform wategoal = WayPointManager._waypoints.GetChild(WayPointManager._targetWaypoint);
+            Transform waypoint = WayPointManager._waypoints.GetChild(WayPointManager._targetWaypoint);
 
-            Vector3 deltaWaypoint = wategoal.position - transform.position;
+            Vector3 deltaWaypoint = waypoint.position - transform.position;
            
             // get direction to the waypoint
             Vector3 dir = Vector3.Normalize(deltaWaypoint);
 
 
-            float distnace = deltaWaypoint.magnitude;
+            float distance = deltaWaypoint.magnitude;
 
             float CurrentRotationRadian = Mathf.Atan2(deltaWaypoint.y, deltaWaypoint.x);
             // convert radian to angle degree
@@ -171,7 +171,7 @@ public class ai_enemy : MonoBehaviour
  
             // Velocity is left unchanged on the frame a waypoint is reached. The next frame steers
             // toward the new one.
-            if (distnace < 0.1)
+            if (distance < 0.1)
             {
                 // Wraps to the first waypoint after the last. With three children the order is 0,
                 // 1, 2, 0.

@@ -24,7 +24,7 @@ public class turret : MonoBehaviour {
 	private float aimError;
 	private int Wall;
 	private Vector3 player;
-	private Vector2 PlayerDiriction;
+	private Vector2 PlayerDirection;
 	private bool fire;
 
 	// Use this for initialization
@@ -39,11 +39,11 @@ public class turret : MonoBehaviour {
 		if (target)
 			player=GameObject.FindGameObjectWithTag("Player").transform.position;
 		
-		PlayerDiriction=new Vector2(player.x-transform.position.x,player.y-transform.position.y);
+		PlayerDirection=new Vector2(player.x-transform.position.x,player.y-transform.position.y);
 		
 		// The ray is only raycastmeters long, so a wall farther away than that does not block
 		// aiming or firing.
-		if (target && !Physics2D.Raycast(transform.position, PlayerDiriction,raycastmeters, Wall)){
+		if (target && !Physics2D.Raycast(transform.position, PlayerDirection,raycastmeters, Wall)){
 			
 			
 			
@@ -61,7 +61,7 @@ public class turret : MonoBehaviour {
 		}
 		
 		
-		if ((target == null ||Physics2D.Raycast(transform.position, PlayerDiriction,raycastmeters, Wall))){
+		if ((target == null ||Physics2D.Raycast(transform.position, PlayerDirection,raycastmeters, Wall))){
 			fire=false;
 			//turn back to original position
 			Vector3 pointintoDirection= oldpos - transform.position;
