@@ -3,7 +3,7 @@ using UnityEngine;
 public class Bomb_Up : MonoBehaviour {
 
 	Transform target;
-	PlayerController health;
+	PlayerController player;
 
 	public int Amount;
 
@@ -16,13 +16,13 @@ public class Bomb_Up : MonoBehaviour {
 	void Update () {
 		// Re-reads PlayerController every frame from the "Player" object found in Start.
 		if(target != null)
-			health = target.GetComponent<PlayerController>();
+			player = target.GetComponent<PlayerController>();
 	}
 	void OnCollisionEnter2D(Collision2D other) {
 		if(other.gameObject.tag == "Player") {
 			// Destroy is deferred, so Amount is still added to Bomb this frame.
 			Destroy(gameObject);
-			health.ItemManager.Bomb+=Amount;
+			player.ItemManager.Bomb+=Amount;
 		}
 	}
 }

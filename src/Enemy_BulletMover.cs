@@ -5,7 +5,7 @@ public class Enemy_BulletMover : MonoBehaviour {
 	public float speed;
 	public int damage;
 	public GameObject explosion;
-	private PlayerController health;
+	private PlayerController player;
 	private Transform target;
 	// Use this for initialization
 	void Start () {
@@ -19,7 +19,7 @@ public class Enemy_BulletMover : MonoBehaviour {
 		//Patera hp
 		if(target != null)
 		{
-			health = target.GetComponent<PlayerController>();
+			player = target.GetComponent<PlayerController>();
 		}
 	}
 
@@ -32,7 +32,7 @@ public class Enemy_BulletMover : MonoBehaviour {
 			Destroy(gameObject);
 			Instantiate(explosion, other.transform.position, other.transform.rotation);
 			// PlayerController.Update clamps CurHP and handles death once it reaches 0.
-			health.HealthManager.CurHP -= damage;
+			player.HealthManager.CurHP -= damage;
 		}
 		//Jebkura objekta kas nav tags Player ivelsana un destruksana
 		Destroy(gameObject);

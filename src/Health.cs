@@ -90,11 +90,11 @@ public class Health : MonoBehaviour {
 					int heartFraction = healthPerHeart - (healthPerHeart * i - currentHealth);
 					// Example with healthPerHeart 10, 5 images and currentHealth 21: at i = 3,
 					// heartFraction = 10 - (30 - 21) = 1, and 1 * 5 / 10 = 0.
-					int formatInt = heartFraction * heartImages.Length / healthPerHeart;
+					int imageIndex = heartFraction * heartImages.Length / healthPerHeart;
 					// Any health left in a heart shows at least image 1, never the empty image.
-					if(formatInt == 0 && heartFraction > 0)
-					formatInt = 1;
-					heart.guiTexture.texture =heartImages[formatInt];
+					if(imageIndex == 0 && heartFraction > 0)
+					imageIndex = 1;
+					heart.guiTexture.texture =heartImages[imageIndex];
 					isDone = true;
 				}
 			

@@ -3,7 +3,7 @@ using UnityEngine;
 public class Health_powerup : MonoBehaviour
 {
 		private Transform target;
-		private PlayerController health;
+		private PlayerController player;
 		public int RestoreAmount;
 
 	// Use this for initialization
@@ -19,7 +19,7 @@ public class Health_powerup : MonoBehaviour
 				// The player's PlayerController is looked up every frame for the collision
 				// handler.
 				if (target != null)
-					health = target.GetComponent<PlayerController> ();
+					player = target.GetComponent<PlayerController> ();
 		}
 
 		void OnCollisionEnter2D (Collision2D other)
@@ -28,7 +28,7 @@ public class Health_powerup : MonoBehaviour
 						Destroy (gameObject);
 						// CurHP can briefly exceed MaxHP here. PlayerController.Update clamps it
 						// back on its next frame.
-						health.HealthManager.CurHP += RestoreAmount;
+						player.HealthManager.CurHP += RestoreAmount;
 				}
 		
 		}

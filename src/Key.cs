@@ -3,7 +3,7 @@ using UnityEngine;
 public class Key : MonoBehaviour
 {
 		private Transform target;
-		private PlayerController health;
+		private PlayerController player;
 		public int Amount = 1;
 
 	// Use this for initialization
@@ -19,7 +19,7 @@ public class Key : MonoBehaviour
 				// The player's PlayerController is looked up every frame for the collision
 				// handler.
 				if (target != null)
-					health = target.GetComponent<PlayerController> ();
+					player = target.GetComponent<PlayerController> ();
 		}
 
 		void OnCollisionEnter2D (Collision2D other)
@@ -27,7 +27,7 @@ public class Key : MonoBehaviour
 				if (other.gameObject.tag == "Player") {
 						Destroy (gameObject);
 						// keys is a float, so Amount is widened on adding.
-						health.ItemManager.keys += Amount;
+						player.ItemManager.keys += Amount;
 				}
 		
 		}

@@ -12,7 +12,7 @@ public class WeaponController : MonoBehaviour {
 	/// <summary>
 	/// This object's PlayerController. The bomb count is read and decremented there.
 	/// </summary>
-	private PlayerController bombs;
+	private PlayerController player;
 	[HideInInspector]
 	public int fireWhat;
 	
@@ -22,7 +22,7 @@ public class WeaponController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		//character controler scripta 
-		bombs = GetComponent<PlayerController>();
+		player = GetComponent<PlayerController>();
 	}
 	
 	// Update is called once per frame
@@ -36,7 +36,7 @@ public class WeaponController : MonoBehaviour {
 			Instantiate(ammo, source.position, source.rotation);
 		}
 		//Taustina if bomb mainigais ((Amount collected)) != 0
-		if(bombs.ItemManager.Bomb > 0)
+		if(player.ItemManager.Bomb > 0)
 		{
 		//e || input Keycode animacijas vai speles noteikta
 			if(Input.GetKeyDown (KeyCode.E) || fireWhat == 2 && Time.time > nextFireBomb)
@@ -46,7 +46,7 @@ public class WeaponController : MonoBehaviour {
 				nextFireBomb = Time.time + fireRateBomb;
 				Instantiate(bomb, source.position, Quaternion.AngleAxis(0, Vector3.forward));
 				//Atnemt no ((Amount collected)) 1x bombas vertibu
-				bombs.ItemManager.Bomb -= 1;
+				player.ItemManager.Bomb -= 1;
 			}
 		}
 		

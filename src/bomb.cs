@@ -14,7 +14,7 @@ public class bomb : MonoBehaviour
 	
 	private int damage = 1000;
 	
-	private PlayerController health;
+	private PlayerController player;
 	private Transform target;
 	
     
@@ -36,7 +36,7 @@ public class bomb : MonoBehaviour
 		
 		if (target!=null)
 		{
-		health = target.GetComponent<PlayerController>();
+		player = target.GetComponent<PlayerController>();
 		}
 	}
 
@@ -59,7 +59,7 @@ public class bomb : MonoBehaviour
 		{
 		// Relies on Update having cached the player's controller; if no object named "Player"
 		// existed at Start this reference is null.
-		health.HealthManager.CurHP -= damage;
+		player.HealthManager.CurHP -= damage;
 		}
 		
 		if (other.gameObject.tag == "BreakableWalls")

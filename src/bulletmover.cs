@@ -10,8 +10,8 @@ public class bulletmover : MonoBehaviour
 	public GameObject Explosion;
 	
 	private int Damage;
-	private EnemyAI health;
-	private EnemyAI_Turret health2;
+	private EnemyAI enemyAI;
+	private EnemyAI_Turret turretAI;
 	private PlayerController player;
 	// Use this for initialization
 	void Start () 
@@ -39,18 +39,18 @@ public class bulletmover : MonoBehaviour
 		
 			// An enemy may carry EnemyAI, EnemyAI_Turret or both; each found one takes the full
 			// damage.
-			health = other.gameObject.GetComponent<EnemyAI> ();
+			enemyAI = other.gameObject.GetComponent<EnemyAI> ();
 			
-			if (health!=null)
+			if (enemyAI!=null)
 			{
-			health.health -= Damage;
+			enemyAI.health -= Damage;
 			}
 			
-			health2 = other.gameObject.GetComponent<EnemyAI_Turret> ();
+			turretAI = other.gameObject.GetComponent<EnemyAI_Turret> ();
 			
-			if (health2!=null)
+			if (turretAI!=null)
 			{
-			health2.health -= Damage;
+			turretAI.health -= Damage;
 			}
 
 		}else{

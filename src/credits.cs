@@ -1,15 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// The same script serves the open button (credit_btn) and the close control (credit_menu). x
-/// records whether the panel is showing.
+/// The same script serves the open button (credit_btn) and the close control (credit_menu).
+/// creditsShown records whether the panel is showing.
 /// </summary>
 public class credits : MonoBehaviour 
 {
     public bool credit_btn;
     public bool credit_menu;
     public GameObject credit;
-    private bool x;
+    private bool creditsShown;
 	// Use this for initialization
 	void Start () 
     {
@@ -22,13 +22,13 @@ public class credits : MonoBehaviour
     {
         // While the panel is open, the three menu buttons lose their colliders every frame so
         // touches cannot reach them behind it.
-        if (x == true)
+        if (creditsShown == true)
         {
             GameObject.Find("level_select_btn").collider.enabled = false;
             GameObject.Find("quit_btn").collider.enabled = false;
             GameObject.Find("creditsButton").collider.enabled = false;
         }
-        if (x == false)
+        if (creditsShown == false)
         {
             GameObject.Find("level_select_btn").collider.enabled = true;
             GameObject.Find("quit_btn").collider.enabled = true;
@@ -43,14 +43,14 @@ public class credits : MonoBehaviour
         {
             credit.renderer.enabled = true;
             credit.collider.enabled = true;
-            x = true;
+            creditsShown = true;
         }
 
         if (credit_menu == true)
         {
             credit.renderer.enabled = false;
             credit.collider.enabled = false;
-            x = false;
+            creditsShown = false;
 
         }
     }

@@ -24,10 +24,10 @@ public class door : MonoBehaviour
 	{
 	 // Each touch by a player holding at least one key spends exactly one key and hides the door;
 	 // with no keys nothing happens.
-	 PlayerController check = other.gameObject.GetComponent<PlayerController>();
-	 if (check.ItemManager.keys>0)
+	 PlayerController player = other.gameObject.GetComponent<PlayerController>();
+	 if (player.ItemManager.keys>0)
 	 {
-	 check.ItemManager.keys--;
+	 player.ItemManager.keys--;
 	 gameObject.active = false;
 	 }
 	}
