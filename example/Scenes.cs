@@ -196,8 +196,8 @@ public static class Scenes
 		pc.speed = 3;
 		pc.damage = 10;
 		pc.explosion = p.explosion;
-		pc.HealthManager = new HM { MaxHP = 100, CurHP = 100, hp_txt = Text ("HP", -6, 4.5f, cam, "") };
-		pc.ItemManager = new IM {
+		pc.HealthManager = new HealthManager { MaxHP = 100, CurHP = 100, hp_txt = Text ("HP", -6, 4.5f, cam, "") };
+		pc.ItemManager = new ItemManager {
 			gold_txt = Text ("Gold", -4, 4.5f, cam, ""), bomb_txt = Text ("Bombs", -2, 4.5f, cam, ""), key_txt = Text ("Keys", 0, 4.5f, cam, "")
 		};
 		WeaponController wc = player.AddComponent<WeaponController> ();

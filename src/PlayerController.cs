@@ -4,7 +4,7 @@ using UnityEngine;
 /// Bullets and pickups change CurHP directly. Update clamps it to 0..MaxHP every frame.
 /// </summary>
 [System.Serializable]
-public class HM
+public class HealthManager
 {
 	public int MaxHP;
 	public int CurHP;
@@ -16,7 +16,7 @@ public class HM
 /// Pickup and bomb counters, each shown through its own TextMesh object.
 /// </summary>
 [System.Serializable]
-public	class IM
+public	class ItemManager
 {
 	//skaiti
 	public float Gold;
@@ -40,9 +40,9 @@ public class PlayerController : MonoBehaviour
 		public int damage;
 		public GameObject explosion;
 		//Hp manager
-		public HM HealthManager;
+		public HealthManager HealthManager;
 		//Item manager
-		public IM ItemManager;
+		public ItemManager ItemManager;
 		private Animator anim;
 		//animācijas
 		//atr
