@@ -209,7 +209,7 @@ public class EnemyAI : MonoBehaviour {
 				// The int overload of Random.Range excludes the upper bound, so any index from 0
 				// to Length - 1 can be picked.
 				GameObject toDrop = WeaponManager.Drops[Random.Range(0, WeaponManager.Drops.Length)]; //take a random item from the array
-				Instantiate (toDrop, transform.position, Quaternion.AngleAxis(0, Vector3.forward));
+				Instantiate (toDrop, transform.position, Quaternion.identity);
 			}
 		}
 		if(target != null)

@@ -44,7 +44,7 @@ public class EnemyAI_Turret : MonoBehaviour {
 			if(WeaponManager.Drops.Length > 0)
 			{
 				GameObject toDrop = WeaponManager.Drops[Random.Range(0, WeaponManager.Drops.Length)]; //take a random item from the array
-				Instantiate (toDrop, transform.position, Quaternion.AngleAxis(0, Vector3.forward));
+				Instantiate (toDrop, transform.position, Quaternion.identity);
 			}
 
 		}
@@ -77,7 +77,7 @@ public class EnemyAI_Turret : MonoBehaviour {
 		if(other.gameObject.tag == "Player"){
 			PlayerDetect = false;
 			// The turret faces straight up again once the player leaves.
-			transform.rotation = Quaternion.Euler(0,0,0);
+			transform.rotation = Quaternion.identity;
 		}
 	}
 }

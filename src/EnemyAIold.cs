@@ -35,10 +35,9 @@ public class EnemyAIold : MonoBehaviour {
 		//Atrast target servera startā
 		target = GameObject.FindGameObjectWithTag("Player").transform;
 		//wpf = script finder
-		GameObject go = this.gameObject;
 		// There must be a WayPointsFinder on this object, because every trigger callback and
 		// FixedUpdate sets wpf.enabled.
-		wpf = go.GetComponent<WayPointsFinder>();
+		wpf = GetComponent<WayPointsFinder>();
 	}
 
 	/// <summary>

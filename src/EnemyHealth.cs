@@ -39,7 +39,7 @@ public class EnemyHealth : MonoBehaviour {
 			if(Drops.Length > 0)
 			{
 				GameObject toDrop = Drops[Random.Range(0, Drops.Length)]; //take a random item from the array
-				Instantiate (toDrop, transform.position, Quaternion.AngleAxis(0, Vector3.forward));
+				Instantiate (toDrop, transform.position, Quaternion.identity);
 			}
 
 		}

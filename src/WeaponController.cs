@@ -44,7 +44,7 @@ public class WeaponController : MonoBehaviour {
 				// && binds tighter than ||, so the E key fires without waiting for nextFireBomb.
 				// Only fireWhat 2 waits for it.
 				nextFireBomb = Time.time + fireRateBomb;
-				Instantiate(bomb, source.position, Quaternion.AngleAxis(0, Vector3.forward));
+				Instantiate(bomb, source.position, Quaternion.identity);
 				//Atnemt no ((Amount collected)) 1x bombas vertibu
 				player.ItemManager.Bomb -= 1;
 			}

@@ -23,8 +23,8 @@ public class star_script : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other) {
 		if(other.gameObject.tag == "Player") {
 			Destroy(gameObject);
-			Instantiate(Explosion, transform.position, Quaternion.AngleAxis(0, Vector3.forward));
-			Instantiate(blueflag, transform.position, Quaternion.AngleAxis(0, Vector3.forward));
+			Instantiate(Explosion, transform.position, Quaternion.identity);
+			Instantiate(blueflag, transform.position, Quaternion.identity);
 			GameObject.Find("BG_Sound").GetComponent<sound_bank>().star_obtain.Play();
 		}
 	}

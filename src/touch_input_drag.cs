@@ -55,7 +55,7 @@ public class touch_input_drag : MonoBehaviour
 			target.z = transform.position.z;
 		}else {
 			
-			target = new Vector3(transform.position.x,transform.position.y,transform.position.z);
+			target = transform.position;
 		}
 	}
 	

@@ -31,7 +31,7 @@ public class tutorial : MonoBehaviour
 	{
 	
 	message = tutorial_msg_txt.GetComponent<TextMesh>(); 
-	message.text = "Move the Joystick to run the Tank".ToString();
+	message.text = "Move the Joystick to run the Tank";
 	
 	Enemy.active = false;
 	
@@ -69,7 +69,7 @@ public class tutorial : MonoBehaviour
 		{
 		if (Enemy.active == true)
 		{
-		message.text = "Destroy the enemy".ToString();
+		message.text = "Destroy the enemy";
 		}
 		}
 			
@@ -78,7 +78,7 @@ public class tutorial : MonoBehaviour
 	{
 	 if (bombico!=null)
 	 {
-	message.text = "Get the bomb".ToString();
+	message.text = "Get the bomb";
 	 }
 	 
 	 bombico = GameObject.Find("bomb_itm(Clone)");
@@ -87,7 +87,7 @@ public class tutorial : MonoBehaviour
 	 if (bombico == null)
 	 {
 	 	Bbtn.active=true;
-	 	message.text = "Blow the rocks using the bomb".ToString();
+	 	message.text = "Blow the rocks using the bomb";
 	 	
 		bomb = GameObject.Find("bomb(Clone)");	
 	 }
@@ -96,14 +96,14 @@ public class tutorial : MonoBehaviour
 		// Once B was pressed and no placed bomb remains, it is taken to have gone off.
 		if (BisPressed == true && bomb==null)
 		{
-		message.text = "Get the Trophy".ToString();
+		message.text = "Get the Trophy";
 		}
 		
 		
 		// Checked last so the finish message wins over every other one.
 		if (trophy ==null)
 		{
-		message.text = "Congratulation You Completed the level".ToString();
+		message.text = "Congratulation You Completed the level";
 		}
 		
 	}
@@ -116,7 +116,7 @@ public class tutorial : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Player")
 		{
-		message.text = "Press A to fire your weapon".ToString();
+		message.text = "Press A to fire your weapon";
 		Abtn.active=true;
 		}
 		
