@@ -20,7 +20,7 @@ public class ChangeAreaCam : MonoBehaviour {
 		// While trigger is set, a new coroutine starts every frame, and each one moves the camera
 		// one lerp step. The first to finish clears trigger after about a second.
 		if (trigger) {
-			StartCoroutine(OpenDoor());
+			StartCoroutine(MoveCamera());
 	}}
 	void OnTriggerEnter2D(Collider2D other) {
 		if(other.gameObject.tag == "Player") {
@@ -31,7 +31,7 @@ public class ChangeAreaCam : MonoBehaviour {
 			player.GetComponent<PlayerController>().rigidbody2D.velocity=Vector2.zero;
 		}
 	}
-	IEnumerator OpenDoor(){
+	IEnumerator MoveCamera(){
 		// Each step covers a fraction of the remaining distance. At speed 5 and 60 fps that is
 		// about 8%, so the camera eases in without quite reaching the target.
 		CameraObject.transform.position = Vector3.Lerp (CameraObject.transform.position, 
